@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace WpfApplication2
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
