@@ -102,7 +102,7 @@ namespace yui01
            }
            if (sw == -1)
            {
-               angle = angle + -sw * sp;
+               angle = angle - sw * sp;
                if (angle >= 360)
                {
                    angle = angle - 360;
