@@ -92,7 +92,7 @@ namespace yui01
            if (sw == 1)
            {
                angle = angle - sw * sp;
-               // The wrap keeps angle within 0 to 360. One subtraction is enough because a step is
+               // The wrap keeps angle within 0 to 360. One wrap is enough because a step is
                // never more than 5 degrees.
                if (angle < 0)
                {
